@@ -19,6 +19,7 @@ public static class Game
     {
         Engine.build = Scenes.Build;
         Engine.Load(scene);
+        Play(1);
     }
 
     // One command; a line that can't be read changes nothing.
@@ -76,7 +77,7 @@ public static class Game
         Input.axes.Clear();
     }
 
-    // A menu button: a public method of the scene's gameManeger.
+    // A menu button: a public method of the scene's gameManeger; then the frame that shows what it did.
     static void Click(string method)
     {
         var m = typeof(gameManeger).GetMethod(method);
@@ -89,7 +90,7 @@ public static class Game
         {
             Console.Error.WriteLine(e.InnerException);
         }
-        Play(1);
+        Play(2);
     }
 
     public static void Show()

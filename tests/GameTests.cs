@@ -273,9 +273,9 @@ public class GameTests
         Assert.InRange(Sounds("shootak"), 5, 7);
         Play("scroll 1");
         Assert.True(On("revsniperifle") && On("legs") && !On("akm"));
-        Play("scroll 1", "wait 0.2", "hold Mouse0 1");
-        Assert.Equal(1, Sounds("shootmosinka"));
-        Play("press Mouse0");
+        Play("wait 0.2", "hold Mouse0 1");
+        Assert.Equal(1, Sounds("shootrevsniprifl"));
+        Play("scroll 1", "press Mouse0", "press Mouse0");
         Assert.Equal(1, Sounds("shootmosinka"));
     }
 
