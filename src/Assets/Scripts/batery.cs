@@ -25,6 +25,7 @@ public class batery : MonoBehaviour
     private void Start()
     {
         generatorwork = false;
+        charge = 0;
         InvokeRepeating("consumecharge", 1f, 1f);
         InvokeRepeating("baterycharge", 1f, 1f);
     }

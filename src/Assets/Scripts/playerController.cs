@@ -49,6 +49,8 @@ public class playerController : MonoBehaviour
     private void Start()
     {
         helspoint = 100;
+        gameManeger.i = 0;
+        Time.timeScale = 1;
         f = true;
         rb = GetComponent<Rigidbody>();
         rb.freezeRotation = true;
