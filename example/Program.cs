@@ -35,9 +35,8 @@ public static class Game
                 case "press" when w.Length == 2: Play(1, Keys(w[1])); break;
                 case "scroll" when w.Length == 2: Input.axes["Mouse ScrollWheel"] = Number(w[1]) / 10; Play(1); break;
                 case "look" when w.Length == 3:
-                    var dy = Number(w[2]);
                     Input.axes["Mouse X"] = Number(w[1]);
-                    Input.axes["Mouse Y"] = dy;
+                    Input.axes["Mouse Y"] = Number(w[2]);
                     Play(1);
                     break;
                 case "touch" when w.Length == 3: Engine.Touch(Find(w[1]), Find(w[2])); Play(1); break;

@@ -29,7 +29,7 @@ namespace UnityEngine
     {
         public float x, y, z, w;
 
-        public Quaternion(float x, float y, float z, float w)
+        Quaternion(float x, float y, float z, float w)
         {
             this.x = x;
             this.y = y;
@@ -124,9 +124,9 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
+        readonly Vector3 origin, direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
             this.direction = direction.normalized;
