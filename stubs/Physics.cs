@@ -100,12 +100,16 @@ namespace UnityEngine
         public Vector3 velocity;
         public float drag;
         public bool freezeRotation;
+        Vector3 added;
 
+        // Takes effect at the next physics step.
         public void AddForce(Vector3 force, ForceMode mode) =>
-            velocity += mode == ForceMode.Impulse ? force : force * Engine.step;
+            added += mode == ForceMode.Impulse ? force : force * Engine.step;
 
         internal void Move(float dt)
         {
+            velocity += added;
+            added = new Vector3(0, 0, 0);
             velocity *= Math.Max(0, 1 - dt * drag);
             transform.position += velocity * dt;
         }

@@ -16,6 +16,7 @@ public class GameTests
     {
         Console.SetOut(screen);
         Console.SetError(TextWriter.Null);
+        Time.timeScale = 1; // as at a new start of the program
     }
 
     static void Play(params string[] lines)
@@ -96,7 +97,7 @@ public class GameTests
         Assert.Equal("7", Text("ammotext"));
         Assert.Equal(1, Sounds("shootrevsniprifl"));
         Assert.True(Obj("bullet(Clone)").transform.position.z > 1);
-        Play("wait 0.5", "press R", "wait 0.1");
+        Play("wait 0.5", "hold R 0.1", "wait 0.1");
         Assert.Equal(("8", "15"), (Text("ammotext"), Text("reservetext")));
         Assert.Equal(1, Sounds("reloadrevsniperifle"));
         Play("press Mouse0");
@@ -199,7 +200,9 @@ public class GameTests
         Game.Start(1);
         Play("touch player generator", "press E", "wait 12", "touch player turret1zone", "wait 6");
         Assert.True(On("losepanel"));
-        Play("click tomenu", "click newgame", "wait 0.1");
+        Play("click tomenu", "wait 0.1");
+        Assert.Equal((1f, false), (Time.timeScale, On("losepanel")));
+        Play("click newgame", "wait 0.1");
         Assert.Equal((1f, 0, 0), (Time.timeScale, gameManeger.i, batery.charge));
         Assert.False(On("losepanel") || On("winpanel"));
         Play("hold W 1");

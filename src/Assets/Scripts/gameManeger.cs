@@ -83,6 +83,7 @@ private void Update()
 
     public void newgame()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene(1);
     }
 
@@ -93,6 +94,9 @@ private void Update()
 
     public void tomenu()
     {
+        Time.timeScale = 1;
+        playerController.helspoint = 100;
+        i = 0;
         SceneManager.LoadScene(0);
     }
     public void obupravlenii()

@@ -38,7 +38,7 @@ public class gunController : MonoBehaviour
     {
         smenaguns();
 
-        if (Input.GetKey(reloadgun))
+        if (Input.GetKeyDown(reloadgun))
         {
             reload();
         }

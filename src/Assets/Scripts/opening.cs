@@ -23,6 +23,21 @@ public class opening : MonoBehaviour
         vzaim.SetActive(false);
     }
 
+    private bool nazhal;
+    private bool shag;
+
+    // E, read per frame: a press made on a frame without a physics step waits for the next step.
+    void Update()
+    {
+        nazhal = !shag && Time.timeScale > 0 && (Input.GetKeyDown(KeyCode.E) || nazhal);
+        shag = false;
+    }
+
+    void FixedUpdate()
+    {
+        shag = true;
+    }
+
     private void OnTriggerStay(Collider other)
     {
         if (other.gameObject.CompareTag("vzaim"))
@@ -33,7 +48,7 @@ public class opening : MonoBehaviour
 
         if (other.gameObject.CompareTag("vzaim"))
         {
-            if (Input.GetKeyDown(KeyCode.E) == true)
+            if (Input.GetKeyDown(KeyCode.E) == true || nazhal)
             {
                 if (batery.charge == 0 || batery.charge < 0)
                 {
@@ -46,7 +61,7 @@ public class opening : MonoBehaviour
 
         if (other.gameObject.CompareTag("vzaim"))
         {
-            if (Input.GetKeyDown(KeyCode.E) == true)
+            if (Input.GetKeyDown(KeyCode.E) == true || nazhal)
             {
                 if (batery.charge > 0)
                 {

@@ -50,7 +50,6 @@ public class playerController : MonoBehaviour
     {
         helspoint = 100;
         gameManeger.i = 0;
-        Time.timeScale = 1;
         f = true;
         rb = GetComponent<Rigidbody>();
         rb.freezeRotation = true;
@@ -60,7 +59,6 @@ public class playerController : MonoBehaviour
     private void Update()
     {
         hptext.text = helspoint.ToString();
-        MovePlaer();
         Myinput();
         SpeedControl();  
         if(grounded)
@@ -78,6 +76,11 @@ public class playerController : MonoBehaviour
     }
 
     
+
+    private void FixedUpdate()
+    {
+        MovePlaer();
+    }
 
     private void Myinput()
     {
@@ -169,9 +172,11 @@ public class playerController : MonoBehaviour
             grounded = true;
         }
 
-        if(collision.gameObject.CompareTag("vrag"))
+        if(collision.gameObject.CompareTag("vrag") && vzpoldamage == true)
         {
             helspoint = helspoint - 10;
+            vzpoldamage = false;
+            Invoke("damaging", 0.2f);
         }
 
         
