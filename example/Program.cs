@@ -105,7 +105,7 @@ public static class Game
             Console.WriteLine(line);
         }
         Console.WriteLine($"charge {batery.charge} power {energycontroler.power} alarmpower {energycontroler.alarmpower} " +
-                          $"turelactve {batery.turelactve} generatorwork {batery.generatorwork}");
+                          $"turelactive {batery.turelactive} generatorwork {batery.generatorwork}");
         Console.WriteLine($"helspoint {playerController.helspoint} i {gameManeger.i} timeScale {Time.timeScale} " +
                           $"cursor {Cursor.lockState} visible {Cursor.visible}");
     }

@@ -113,7 +113,7 @@ public class GameTests
         Play("touch player generator", "press E");
         Assert.Equal(1, Sounds("genrratorstart"));
         Play("wait 12");
-        Assert.True(batery.charge > 1000 && batery.turelactve);
+        Assert.True(batery.charge > 1000 && batery.turelactive);
         Assert.True(On("emergencylight1") && !On("mainlight1"));
         Play("wait 40");
         Assert.True(batery.charge > 4000 && energycontroler.power);
@@ -216,12 +216,12 @@ public class GameTests
         var b = Battery;
         Play("touch player generator", "press E");
         Assert.Equal(b.genetorenrgy, Second());
-        Assert.True(energycontroler.alarmpower && !batery.turelactve && !energycontroler.power);
+        Assert.True(energycontroler.alarmpower && !batery.turelactive && !energycontroler.power);
         Assert.Equal(b.genetorenrgy - b.avariylightconsume, Second());
         b.reactorwork = true;
         var charging = b.genetorenrgy + b.reactorenergy - b.reactorconsume;
         Assert.Equal(charging - b.avariylightconsume, Second());
-        Until(() => batery.turelactve);
+        Until(() => batery.turelactive);
         Assert.False(energycontroler.power);
         Assert.Equal(charging - b.avariylightconsume - b.turelconume, Second());
         Until(() => energycontroler.power);
@@ -237,9 +237,9 @@ public class GameTests
         var b = Battery;
         b.reactorwork = true;
         Assert.Equal(b.reactorenergy - b.reactorconsume, Second());
-        Until(() => batery.turelactve);
+        Until(() => batery.turelactive);
         b.reactorwork = false;
-        Until(() => !batery.turelactve);
+        Until(() => !batery.turelactive);
         Assert.True(energycontroler.alarmpower);
         Until(() => !energycontroler.alarmpower);
         Play("wait 2");

@@ -18,13 +18,13 @@ public class alarm : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        lightcontriol();  
+        lightcontrol();  
         if (energycontroler.power && energycontroler.alarmsignal)
         {
             danger();  
         }  
     }
-    void lightcontriol()
+    void lightcontrol()
     {
         if (energycontroler.power)
         {

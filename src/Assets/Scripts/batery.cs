@@ -16,7 +16,7 @@ public class batery : MonoBehaviour
     public int reactorconsume;
 
     public static bool generatorwork;
-    public static bool turelactve;
+    public static bool turelactive;
  
     public bool reactorwork;
 
@@ -32,7 +32,7 @@ public class batery : MonoBehaviour
     private void FixedUpdate()
     {
         chargeconsume();
-        generaitioncharge();
+        generationcharge();
         chargecontroller();
     }
     private void chargeconsume()
@@ -59,19 +59,19 @@ public class batery : MonoBehaviour
             consume = avariylightconsume + turelconume + osnlightconsume;
         }
 
-        if(energycontroler.alarmpower == true && turelactve == true && energycontroler.power == false)
+        if(energycontroler.alarmpower == true && turelactive == true && energycontroler.power == false)
         {
             consume = avariylightconsume + turelconume;
         }
 
-           if(energycontroler.alarmpower == true && turelactve == true && energycontroler.power == true)
+           if(energycontroler.alarmpower == true && turelactive == true && energycontroler.power == true)
         {
             consume = turelconume + osnlightconsume;
         }
 
     }
 
-    private void generaitioncharge()
+    private void generationcharge()
     {
         if(generatorwork == true && reactorwork == false)
         {

@@ -17,11 +17,11 @@ public class energycontroler : MonoBehaviour
         }
         if (batery.charge > 1000)
         {
-            batery.turelactve = true;
+            batery.turelactive = true;
         }
         if (batery.charge < 1000)
         {
-            batery.turelactve = false;
+            batery.turelactive = false;
         }
         if (batery.charge == 0 || batery.charge < 0)
         {

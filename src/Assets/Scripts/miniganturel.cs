@@ -49,7 +49,7 @@ public class miniganturel : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if(helspoint > 0 && batery.turelactve == true)
+        if(helspoint > 0 && batery.turelactive == true)
         {
             Vector3 direction = (target.position - transform.position).normalized;
             Quaternion rotation = Quaternion.LookRotation(new Vector3(direction.x, 0f, direction.z));

@@ -29,7 +29,7 @@ public class playerController : MonoBehaviour
     public Transform orientation;
 
 
-    private float horisontalInput;
+    private float horizontalInput;
     private float verticalInput;
     private Vector3 moveDirection;
    
@@ -79,15 +79,15 @@ public class playerController : MonoBehaviour
 
     private void FixedUpdate()
     {
-        MovePlaer();
+        MovePlayer();
     }
 
     private void Myinput()
     {
-        horisontalInput = Input.GetAxisRaw("Horizontal");
+        horizontalInput = Input.GetAxisRaw("Horizontal");
         verticalInput = Input.GetAxisRaw("Vertical");
 
-        if(horisontalInput > 0 || horisontalInput < 0||verticalInput > 0||verticalInput < 0)
+        if(horizontalInput > 0 || horizontalInput < 0||verticalInput > 0||verticalInput < 0)
         {
             if(f)
             {
@@ -110,10 +110,10 @@ public class playerController : MonoBehaviour
         }
     }
 
-    private void MovePlaer()
+    private void MovePlayer()
     {
         
-       moveDirection = orientation.forward * verticalInput + orientation.right * horisontalInput;
+       moveDirection = orientation.forward * verticalInput + orientation.right * horizontalInput;
 
        if (grounded)
         {
@@ -127,22 +127,22 @@ public class playerController : MonoBehaviour
 
     private void SpeedControl()
     {
-        Vector3 falltSpeed = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+        Vector3 flatSpeed = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
 
 
 
-        if(falltSpeed.magnitude > moveSpeed && !Input.GetKey(KeyCode.LeftShift))
+        if(flatSpeed.magnitude > moveSpeed && !Input.GetKey(KeyCode.LeftShift))
         {
-            Vector3 limetedSpeed = falltSpeed.normalized * moveSpeed;
+            Vector3 limitedSpeed = flatSpeed.normalized * moveSpeed;
 
-            rb.velocity = new Vector3(limetedSpeed .x, rb.velocity.y, limetedSpeed.z);
+            rb.velocity = new Vector3(limitedSpeed .x, rb.velocity.y, limitedSpeed.z);
         }
 
-        if (falltSpeed.magnitude > sprintSpeed && Input.GetKey(KeyCode.LeftShift))
+        if (flatSpeed.magnitude > sprintSpeed && Input.GetKey(KeyCode.LeftShift))
         {
-            Vector3 limetedSpeed = falltSpeed.normalized * sprintSpeed;
+            Vector3 limitedSpeed = flatSpeed.normalized * sprintSpeed;
 
-            rb.velocity = new Vector3(limetedSpeed.x, rb.velocity.y, limetedSpeed.z);
+            rb.velocity = new Vector3(limitedSpeed.x, rb.velocity.y, limitedSpeed.z);
         }
 
 
@@ -194,7 +194,7 @@ public class playerController : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if(other.CompareTag("vrag")&&vzpoldamage == true && batery.turelactve == true)
+        if(other.CompareTag("vrag")&&vzpoldamage == true && batery.turelactive == true)
         {
             helspoint = helspoint - 5;
             vzpoldamage = false;
