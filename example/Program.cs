@@ -106,7 +106,7 @@ public static class Game
         }
         Console.WriteLine($"charge {batery.charge} power {energycontroler.power} alarmpower {energycontroler.alarmpower} " +
                           $"turelactive {batery.turelactive} generatorwork {batery.generatorwork}");
-        Console.WriteLine($"helspoint {playerController.helspoint} i {gameManeger.i} timeScale {Time.timeScale} " +
+        Console.WriteLine($"helspoint {playerController.helspoint} kills {gameManeger.kills} timeScale {Time.timeScale} " +
                           $"cursor {Cursor.lockState} visible {Cursor.visible}");
     }
 }

@@ -158,7 +158,7 @@ public class GameTests
         Assert.Equal(0, Obj("turret1").GetComponent<miniganturel>().helspoint);
         Assert.Null(Obj("bullet(Clone)"));
         Assert.False(On("turret1model") || On("turret1zone") || On("turret1base"));
-        Assert.Equal(1, gameManeger.i);
+        Assert.Equal(1, gameManeger.kills);
         Assert.False(On("winpanel"));
         Play("press Mouse0", "touch bullet(Clone) turret2hitbox", "wait 0.1");
         Assert.True(On("winpanel"));
@@ -203,7 +203,7 @@ public class GameTests
         Play("click tomenu", "wait 0.1");
         Assert.Equal((1f, false), (Time.timeScale, On("losepanel")));
         Play("click newgame", "wait 0.1");
-        Assert.Equal((1f, 0, 0), (Time.timeScale, gameManeger.i, batery.charge));
+        Assert.Equal((1f, 0, 0), (Time.timeScale, gameManeger.kills, batery.charge));
         Assert.False(On("losepanel") || On("winpanel"));
         Play("hold W 1");
         Assert.True(Obj("player").transform.position.z > 4);

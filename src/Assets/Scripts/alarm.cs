@@ -5,15 +5,15 @@ public class alarm : MonoBehaviour
 {
     public List<GameObject> alarmlight = new List<GameObject>();
     public List<GameObject> osnlight = new List<GameObject>();
-    private int f;
-    private int n;
+    private int alarmlightcount;
+    private int osnlightcount;
 
     void Start()
     {        
-        n = osnlight.Count;
-        f = alarmlight.Count;
+        osnlightcount = osnlight.Count;
+        alarmlightcount = alarmlight.Count;
         energycontroler.alarmsignal = false;
-        energycontroler.r = true;
+        energycontroler.blink = true;
         InvokeRepeating("otkat", 1f, 1f);
     }
     private void FixedUpdate()
@@ -29,22 +29,22 @@ public class alarm : MonoBehaviour
         if (energycontroler.power)
         {
                        
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
                 osnlight[i].SetActive(true);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
                 alarmlight[i2].SetActive(false);
             }
         }
             if (!energycontroler.power && energycontroler.alarmpower == true)
             {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
             osnlight[i].SetActive(false);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
             alarmlight[i2].SetActive(true);
 
@@ -52,11 +52,11 @@ public class alarm : MonoBehaviour
             }
         if (energycontroler.power && energycontroler.alarmpower)
         {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
                 osnlight[i].SetActive(true);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
                 alarmlight[i2].SetActive(false);
             }
@@ -65,11 +65,11 @@ public class alarm : MonoBehaviour
 
         if (!energycontroler.power && !energycontroler.alarmpower)
         {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
                 osnlight[i].SetActive(false);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
                 alarmlight[i2].SetActive(false);
             }
@@ -78,25 +78,25 @@ public class alarm : MonoBehaviour
 
   public void danger()
     {
-        if (energycontroler.r == true)
+        if (energycontroler.blink == true)
         {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
                 osnlight[i].SetActive(false);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
                 alarmlight[i2].SetActive(true);
             }
 
         }
-        else if (energycontroler.r == false)
+        else if (energycontroler.blink == false)
         {
-            for (int i = 0; i < n; i++)
+            for (int i = 0; i < osnlightcount; i++)
             {
                 osnlight[i].SetActive(true);
             }
-            for (int i2 = 0; i2 < f; i2++)
+            for (int i2 = 0; i2 < alarmlightcount; i2++)
             {
                 alarmlight[i2].SetActive(false);
             }
@@ -106,6 +106,6 @@ public class alarm : MonoBehaviour
     }
     void otkat()
     {
-        energycontroler.r = !energycontroler.r;
+        energycontroler.blink = !energycontroler.blink;
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class energycontroler : MonoBehaviour
 {
-    public static bool r;
+    public static bool blink;
 
     public static bool power;
     public static bool alarmpower;

@@ -4,21 +4,21 @@ using UnityEngine;
 public class flayme : MonoBehaviour
 {
    [SerializeField] private GameObject fonar;
-    private int i;
+    private int presses;
 
     private void Update()
     {
         if(Input.GetKeyDown(KeyCode.F) == true)
         {
-            i++;
+            presses++;
         }
 
-        if(i % 2 == 0)
+        if(presses % 2 == 0)
         {
             fonar.SetActive(false);
         }
 
-        if (i % 2 == 1)
+        if (presses % 2 == 1)
         {
             fonar.SetActive(true);
         }

@@ -15,11 +15,11 @@ public class gameManeger : MonoBehaviour
     [SerializeField] private GameObject winpanel;
     [SerializeField] private GameObject losepanel;
 
-    public static int i;
+    public static int kills;
     public int n;
 private void Update()
     {
-        Debug.Log(i);
+        Debug.Log(kills);
         if (Input.GetKeyDown(pause))
         {
             Cursor.lockState = CursorLockMode.None;
@@ -54,7 +54,7 @@ private void Update()
         
         
 
-        if(i == n)
+        if(kills == n)
         {
             Cursor.lockState = CursorLockMode.None;
             Cursor.visible = true;
@@ -96,7 +96,7 @@ private void Update()
     {
         Time.timeScale = 1;
         playerController.helspoint = 100;
-        i = 0;
+        kills = 0;
         SceneManager.LoadScene(0);
     }
     public void obupravlenii()

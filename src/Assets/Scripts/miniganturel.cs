@@ -6,7 +6,7 @@ public class miniganturel : MonoBehaviour
 {
     public List<GameObject> collision = new List<GameObject>();
     public List<GameObject> render = new List<GameObject>();
-    private bool n;
+    private bool alive;
     public Transform target;
     public GameObject damage;
     [SerializeField] private GameObject navodka;
@@ -14,16 +14,16 @@ public class miniganturel : MonoBehaviour
     public float speed;
     private void Start()
     {
-        n = true;
+        alive = true;
     }
 
     private void Update()
     {
         if(helspoint < 0 || helspoint == 0)
         {
-            if (n)
+            if (alive)
             {
-                n = false;
+                alive = false;
                 for (int i = 0; i < 3; i++)
                 {
 
@@ -37,7 +37,7 @@ public class miniganturel : MonoBehaviour
 
                 }
                 damage.SetActive(false);
-                gameManeger.i++;
+                gameManeger.kills++;
                 
             }
             

@@ -49,7 +49,7 @@ public class playerController : MonoBehaviour
     private void Start()
     {
         helspoint = 100;
-        gameManeger.i = 0;
+        gameManeger.kills = 0;
         f = true;
         rb = GetComponent<Rigidbody>();
         rb.freezeRotation = true;
