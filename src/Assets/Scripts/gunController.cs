@@ -24,7 +24,6 @@ public class gunController : MonoBehaviour
     public int pat9x54;
 
     private int activeslot = 0;
-    private int i;
     private int f;
     public static bool readyforshoot;
 
@@ -45,7 +44,7 @@ public class gunController : MonoBehaviour
 
         if(Input.GetMouseButtonDown(0)&& readyforshoot == true)
         {
-            if(i % 3 == 0 || i % 3 == 1)
+            if(activeslot % 3 == 0 || activeslot % 3 == 1)
             {
                 shoot();
             }
@@ -53,7 +52,7 @@ public class gunController : MonoBehaviour
         }
         if (Input.GetMouseButton(0) && readyforshoot == true)
         {
-            if (i % 3 == 2)
+            if (activeslot % 3 == 2)
             {
                 shoot();
             }
@@ -67,7 +66,7 @@ public class gunController : MonoBehaviour
     void shoot()
     {
 
-        if (i % 3 == 0)
+        if (activeslot % 3 == 0)
         {
             if (ammovgune[0] > 0)
             {
@@ -98,7 +97,7 @@ public class gunController : MonoBehaviour
                 readyforshoot = false;
             }
         }
-        if (i % 3 == 1)
+        if (activeslot % 3 == 1)
         {
             if (ammovgune[1] > 0)
             {
@@ -130,7 +129,7 @@ public class gunController : MonoBehaviour
             }
         }
 
-        if (i % 3 == 2)
+        if (activeslot % 3 == 2)
         {
             if (ammovgune[2] > 0)
             {
@@ -172,20 +171,20 @@ public class gunController : MonoBehaviour
         if (Input.GetAxis("Mouse ScrollWheel") > 0f)
         {
             
-            i += 1;
+            activeslot += 1;
         }
         if (Input.GetAxis("Mouse ScrollWheel") < 0f)
         {
-            i -= 1;
-            if (i < 0)
+            activeslot -= 1;
+            if (activeslot < 0)
             {
-                i += 3;
+                activeslot += 3;
             }
         }
 
 
 
-        if (i % 3 == 0)
+        if (activeslot % 3 == 0)
         {
             vsegoammo.text = pat762x54.ToString();
             ammoforgun.text = ammovgune[0].ToString();
@@ -198,7 +197,7 @@ public class gunController : MonoBehaviour
 
 
         }
-        if (i % 3 == 1)
+        if (activeslot % 3 == 1)
         {
             vsegoammo.text = pat9x54.ToString();
             ammoforgun.text = ammovgune[1].ToString();
@@ -211,7 +210,7 @@ public class gunController : MonoBehaviour
 
 
         }
-        if (i % 3 == 2)
+        if (activeslot % 3 == 2)
         {
             ammoforgun.text = ammovgune[2].ToString();
             vsegoammo.text = pat762x39.ToString();
@@ -238,7 +237,7 @@ public class gunController : MonoBehaviour
 
     void reload()
     {
-        if(i % 3 == 0)
+        if(activeslot % 3 == 0)
         {
             FindObjectOfType<audiomanager>().Play("reloadrevsniperifle"); 
             readyforshoot = false;
@@ -253,7 +252,7 @@ public class gunController : MonoBehaviour
 
         }
 
-        if (i % 3 == 1)
+        if (activeslot % 3 == 1)
         {
             FindObjectOfType<audiomanager>().Play("reloadmosinka");
             readyforshoot = false;
@@ -268,7 +267,7 @@ public class gunController : MonoBehaviour
 
         }
 
-        if (i % 3 == 2)
+        if (activeslot % 3 == 2)
         {
             FindObjectOfType<audiomanager>().Play("reloadak");
             readyforshoot = false;
