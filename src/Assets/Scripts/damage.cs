@@ -3,7 +3,6 @@ using UnityEngine;
 public class damage : MonoBehaviour
 {
     public int vxoddamage;
-    private int hp;
     public GameObject host;
     private void OnCollisionEnter(Collision collision)
     {
@@ -16,9 +15,7 @@ public class damage : MonoBehaviour
     void vxodnoiyron()
     {
         Debug.Log("t");
-        hp = host.GetComponent<miniganturel>().helspoint;
-        hp = hp - vxoddamage;
-        host.GetComponent<miniganturel>().helspoint = hp;
+        host.GetComponent<miniganturel>().helspoint -= vxoddamage;
         vxoddamage = 0;
     }
 }

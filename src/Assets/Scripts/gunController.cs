@@ -246,7 +246,7 @@ public class gunController : MonoBehaviour
             if (pat762x54 < 0)
             {
                 ammovgune[0] = ammovgune[0] + pat762x54;
-                pat762x54 -= pat762x54;
+                pat762x54 = 0;
             }
             Invoke("otkatgun", 6f);
 
@@ -261,7 +261,7 @@ public class gunController : MonoBehaviour
             if (pat9x54 < 0)
             {
                 ammovgune[1] = ammovgune[1] + pat9x54;
-                pat9x54 -= pat9x54;
+                pat9x54 = 0;
             }
             Invoke("otkatgun", 5f);
 
@@ -276,7 +276,7 @@ public class gunController : MonoBehaviour
             if (pat762x39 < 0)
             {
                 ammovgune[2] = ammovgune[2] + pat762x39;
-                pat762x39 -= pat762x39;
+                pat762x39 = 0;
             }
             Invoke("otkatgun", 3f);
 
